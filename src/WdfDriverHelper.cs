@@ -111,6 +111,7 @@ namespace Manage_COMport2TCP
                 param.SetValue(SendHostIpValue, sendIp);
                 param.SetValue(ProtocolTypeValue, protocol);
                 param.SetValue(PortNumValue, portNum);
+                param.Flush();
             }
             worker.ReportProgress(10);
         }
