@@ -57,33 +57,26 @@ namespace Manage_COMport2TCP
         {
             found = 0;
             valid = 0;
-            using (RegistryKey ports = Registry.LocalMachine.OpenSubKey(PortsKey))
+            foreach (string instance in ListInstances())
             {
-                if (ports == null)
+                found++;
+                using (RegistryKey key = Registry.LocalMachine.OpenSubKey(PortsKey + "\\" + instance))
+                using (RegistryKey param = key.OpenSubKey(ParametersKey))
                 {
-                    return;
-                }
-                foreach (string instance in FindInstances(ports))
-                {
-                    found++;
-                    using (RegistryKey key = ports.OpenSubKey(instance))
-                    using (RegistryKey param = key.OpenSubKey(ParametersKey))
+                    if (param == null)
                     {
-                        if (param == null)
-                        {
-                            continue;
-                        }
-                        object portName = param.GetValue("PortName");
-                        object sendIp = param.GetValue(SendHostIpValue);
-                        object protocol = param.GetValue(ProtocolTypeValue);
-                        object portNum = param.GetValue(PortNumValue);
-                        if (sendIp == null || protocol == null || portNum == null)
-                        {
-                            continue;
-                        }
-                        grid.Rows.Add(portName, key.GetValue("FriendlyName"), sendIp, protocol, portNum);
-                        valid++;
+                        continue;
                     }
+                    object portName = param.GetValue("PortName");
+                    object sendIp = param.GetValue(SendHostIpValue);
+                    object protocol = param.GetValue(ProtocolTypeValue);
+                    object portNum = param.GetValue(PortNumValue);
+                    if (sendIp == null || protocol == null || portNum == null)
+                    {
+                        continue;
+                    }
+                    grid.Rows.Add(portName, key.GetValue("FriendlyName"), sendIp, protocol, portNum);
+                    valid++;
                 }
             }
         }
@@ -121,23 +114,13 @@ namespace Manage_COMport2TCP
         /// </summary>
         public void Remove(string driverDir, string infName, string friendlyName)
         {
-            string instance = null;
-            using (RegistryKey ports = Registry.LocalMachine.OpenSubKey(PortsKey))
+            string instance = ListInstances().Find(delegate(string i)
             {
-                if (ports != null)
+                using (RegistryKey key = Registry.LocalMachine.OpenSubKey(PortsKey + "\\" + i))
                 {
-                    foreach (string i in FindInstances(ports))
-                    {
-                        using (RegistryKey key = ports.OpenSubKey(i))
-                        {
-                            if (friendlyName == key.GetValue("FriendlyName") as string)
-                            {
-                                instance = i;
-                            }
-                        }
-                    }
+                    return friendlyName == key.GetValue("FriendlyName") as string;
                 }
-            }
+            });
             if (instance == null)
             {
                 throw new Exception("No device is named " + friendlyName + ".");
@@ -145,27 +128,26 @@ namespace Manage_COMport2TCP
             RunInstaller(driverDir, "remove \"@" + InstanceIdPrefix + instance + "\"");
         }
 
+        // The instance keys whose HardwareID holds the device's hardware ID.
         private List<string> ListInstances()
         {
+            List<string> instances = new List<string>();
             using (RegistryKey ports = Registry.LocalMachine.OpenSubKey(PortsKey))
             {
-                return ports == null ? new List<string>() : FindInstances(ports);
-            }
-        }
-
-        // The instance keys whose HardwareID holds the device's hardware ID.
-        private List<string> FindInstances(RegistryKey ports)
-        {
-            List<string> instances = new List<string>();
-            foreach (string name in ports.GetSubKeyNames())
-            {
-                using (RegistryKey key = ports.OpenSubKey(name))
+                if (ports == null)
                 {
-                    string[] ids = key.GetValue("HardwareID") as string[];
-                    if (ids != null && Array.Exists(ids, delegate(string id)
-                        { return string.Equals(id, HardwareId, StringComparison.OrdinalIgnoreCase); }))
+                    return instances;
+                }
+                foreach (string name in ports.GetSubKeyNames())
+                {
+                    using (RegistryKey key = ports.OpenSubKey(name))
                     {
-                        instances.Add(name);
+                        string[] ids = key.GetValue("HardwareID") as string[];
+                        if (ids != null && Array.Exists(ids, delegate(string id)
+                            { return string.Equals(id, HardwareId, StringComparison.OrdinalIgnoreCase); }))
+                        {
+                            instances.Add(name);
+                        }
                     }
                 }
             }
