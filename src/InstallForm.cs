@@ -136,8 +136,8 @@ namespace Manage_COMport2TCP
         /// </summary>
         private void WorkerForInstall_DoWork(object sender, DoWorkEventArgs e)
         {
-            // Only FormatException is swallowed here, so RunWorkerCompleted then reports success;
-            // any other exception from Install reaches e.Error.
+            // Every exception from Install, a FormatException included, reaches e.Error, so
+            // RunWorkerCompleted reports the failure.
             BackgroundWorker thisWorker = sender as BackgroundWorker;   // Who's called
 
             // Driver Install
@@ -148,6 +148,7 @@ namespace Manage_COMport2TCP
             } 
             catch (System.FormatException)
             {
+                throw;
             }
        }
 

@@ -106,18 +106,23 @@ namespace Manage_COMport2TCP
 			
 			BackgroundWorker worker = sender as BackgroundWorker;
 			
-			InstallButton.Enabled = false;
-			RemoveButton.Enabled = false;
-			DriverListUpdateButton.Enabled = false;
-			
 			int index = (int)e.Argument;
-			string name = (string)DriverGrid["FriendlyName", index].Value;
+			string name = null;
+			
+			// The controls belong to the UI thread, so they are reached through Invoke.
+			this.Invoke((MethodInvoker)delegate{
+				InstallButton.Enabled = false;
+				RemoveButton.Enabled = false;
+				DriverListUpdateButton.Enabled = false;
+				
+				name = (string)DriverGrid["FriendlyName", index].Value;
+			});
 			
 			try{
-                // A swallowed FormatException leaves e.Error null, so the completion message
-                // reports success; any other exception reaches e.Error.
+                // Every exception, a FormatException included, reaches e.Error, so the completion
+                // message reports the failure.
                 driverHelper.Remove(driverHelper.DriverDir, driverHelper.InfName, name);
-            }catch(System.FormatException){}
+            }catch(System.FormatException){ throw; }
 			
 		}
 		

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 
 using Xunit;
@@ -50,6 +52,44 @@ namespace Manage_COMport2TCP.Tests
 
                 Assert.Equal(0, grid.Rows.Count);
                 Assert.False(remove.Enabled);
+            }
+        }
+
+        [Fact]
+        public void MainWindowRemovesTheSelectedPortAfterYesWithControlsOnTheirThread()
+        {
+            Control.CheckForIllegalCrossThreadCalls = true;
+            List<string> answered = new List<string>();
+            using (MainForm form = new MainForm())
+            using (Timer answer = new Timer())
+            {
+                form.Show();
+                DataGridView grid = (DataGridView)form.Controls.Find("DriverGrid", true)[0];
+                grid.CurrentCell = grid["COMPort", 1];
+                // Presses the first button of each message box: Yes to the question, then OK.
+                answer.Interval = 100;
+                answer.Tick += (sender, e) =>
+                {
+                    Form box = Application.OpenForms[Application.OpenForms.Count - 1];
+                    if (box != form)
+                    {
+                        answered.Add(box.Text);
+                        box.Controls.OfType<Button>().OrderBy(b => b.Left).First().PerformClick();
+                    }
+                };
+                answer.Start();
+
+                ((Button)form.Controls.Find("RemoveButton", true)[0]).PerformClick();
+                System.DateTime end = System.DateTime.Now.AddSeconds(30);
+                while (answered.Count < 2 && System.DateTime.Now < end)
+                {
+                    Application.DoEvents();
+                }
+
+                Control.CheckForIllegalCrossThreadCalls = false;
+                Assert.Equal(new[] { "Driver Remove", "Inromation." }, answered);
+                Assert.Equal(1, grid.Rows.Count);
+                Assert.Equal("COM3", grid["COMPort", 0].Value);
             }
         }
 
