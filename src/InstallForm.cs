@@ -9,7 +9,7 @@ namespace Manage_COMport2TCP
 {
     public class InstallForm : Form
     {
-        private WdfDriverHelper f;
+        private WdfDriverHelper driverHelper;
 
         // Setting Parameter
         private string sendIp;
@@ -57,8 +57,8 @@ namespace Manage_COMport2TCP
             WorkerForInstall.RunWorkerCompleted += new RunWorkerCompletedEventHandler(WorkerForInstall_RunWorkerCompleted);
 
             //Check-Instllation
-            f = new WdfDriverHelper();
-            f.SetName(f.DeviceName, f.DriverName);
+            driverHelper = new WdfDriverHelper();
+            driverHelper.SetName(driverHelper.DeviceName, driverHelper.DriverName);
 
             // Null clears the "Now Loading..." text shown during loading.
             InstallStsLabel.Text = null;
@@ -112,8 +112,8 @@ namespace Manage_COMport2TCP
 
             //UI Initialize
             InstallProgress.Minimum  = 0x00;
-            // f.Install must report progress within 0..10, because a ProgressPercentage outside
-            // this range makes the assignment in ProgressChanged throw.
+            // driverHelper.Install must report progress within 0..10, because a ProgressPercentage
+            // outside this range makes the assignment in ProgressChanged throw.
             InstallProgress.Maximum  = 10;
             InstallProgress.Value    = 0x00;
             InstallStsLabel.Text     = "Initialization parameters...";
@@ -144,7 +144,7 @@ namespace Manage_COMport2TCP
             try
             {
                 // Install driver
-                f.Install(thisWorker, f.DriverDir, f.InfName, sendIp, protcol, portNum);
+                driverHelper.Install(thisWorker, driverHelper.DriverDir, driverHelper.InfName, sendIp, protcol, portNum);
             } 
             catch (System.FormatException)
             {
