@@ -315,7 +315,7 @@ namespace Manage_COMport2TCP
             {
                 // Empty or non-numeric text throws here and is left unchanged. The whole address
                 // is checked again by IPAddress_Chk on submit.
-                int number = Int32.Parse(strBox.Text);;
+                int number = Int32.Parse(strBox.Text);
                 if (number > 255)
                 {
                     // MaxLength is 3, so values 256..999 are clamped to "255".

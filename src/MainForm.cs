@@ -34,10 +34,9 @@ namespace Manage_COMport2TCP
 		void InstallButton_Click(object sender, System.EventArgs e)
 		{
 			InstallForm f;
-			DialogResult r;
 			
 			f = new InstallForm();
-			r = f.ShowDialog(this);
+			f.ShowDialog(this);
             // ShowDialog does not dispose the form, so it is disposed here; the list is refreshed
             // whatever the dialog returned.
             f.Dispose();
@@ -103,8 +102,6 @@ namespace Manage_COMport2TCP
 		
 		void WorkerForRemove_DoWork(object sender, DoWorkEventArgs e)
 		{
-			
-			BackgroundWorker worker = sender as BackgroundWorker;
 			
 			int index = (int)e.Argument;
 			string name = null;
