@@ -140,16 +140,8 @@ namespace Manage_COMport2TCP
             // RunWorkerCompleted reports the failure.
             BackgroundWorker thisWorker = sender as BackgroundWorker;   // Who's called
 
-            // Driver Install
-            try
-            {
-                // Install driver
-                driverHelper.Install(thisWorker, driverHelper.DriverDir, driverHelper.InfName, sendIp, protcol, portNum);
-            } 
-            catch (System.FormatException)
-            {
-                throw;
-            }
+            // Install driver
+            driverHelper.Install(thisWorker, driverHelper.DriverDir, driverHelper.InfName, sendIp, protcol, portNum);
        }
 
         /// <summary>

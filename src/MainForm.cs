@@ -115,11 +115,9 @@ namespace Manage_COMport2TCP
 				name = (string)DriverGrid["FriendlyName", index].Value;
 			});
 			
-			try{
-                // Every exception, a FormatException included, reaches e.Error, so the completion
-                // message reports the failure.
-                driverHelper.Remove(driverHelper.DriverDir, driverHelper.InfName, name);
-            }catch(System.FormatException){ throw; }
+			// Every exception, a FormatException included, reaches e.Error, so the completion
+			// message reports the failure.
+			driverHelper.Remove(driverHelper.DriverDir, driverHelper.InfName, name);
 			
 		}
 		
